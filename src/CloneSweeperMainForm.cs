@@ -205,6 +205,7 @@ namespace JaldeRa.OBMEVEX
 			this.menuItemSelFolder.Index = 0;
 			this.menuItemSelFolder.Shortcut = System.Windows.Forms.Shortcut.CtrlB;
 			this.menuItemSelFolder.Text = "&Browse";
+			this.menuItemSelFolder.Click += new System.EventHandler(this.btn_SelFolder_Click);
 			// 
 			// menuItem1
 			// 
@@ -540,7 +541,7 @@ namespace JaldeRa.OBMEVEX
 		private void FillListViewPic()
 		{
 			FileInfo fe;
-			foreach (ListViewItem lvi in listView1.Items)
+			foreach (ListViewItem lvi in new ArrayList(listView1.Items))
 			{
 				fe = new FileInfo(lvi.SubItems[2].Text.ToString() + lvi.SubItems[0].Text.ToString());
 				if(fe.Extension.ToUpper().ToString() != ".JPG" &&
@@ -570,7 +571,7 @@ namespace JaldeRa.OBMEVEX
 		private void FillListViewMusic()
 		{
 			FileInfo fe;
-			foreach (ListViewItem lvi in listView1.Items)
+			foreach (ListViewItem lvi in new ArrayList(listView1.Items))
 			{
 				fe = new FileInfo(lvi.SubItems[2].Text.ToString() + lvi.SubItems[0].Text.ToString());
 				if(fe.Extension.ToUpper().ToString() != ".MP3" &&
@@ -603,7 +604,7 @@ namespace JaldeRa.OBMEVEX
 		private void FillListViewMovie()
 		{
 			FileInfo fe;
-			foreach (ListViewItem lvi in listView1.Items)
+			foreach (ListViewItem lvi in new ArrayList(listView1.Items))
 			{
 				fe = new FileInfo(lvi.SubItems[2].Text.ToString() + lvi.SubItems[0].Text.ToString());
 				if(fe.Extension.ToUpper().ToString() != ".RM" &&
@@ -778,7 +779,7 @@ namespace JaldeRa.OBMEVEX
 
 			listView1.Sort();
 
-			this.listView1.ListViewItemSorter = new ListViewItemComparer(e.Column);
+			this.listView1.ListViewItemSorter = new ListViewItemComparer(e.Column, listView1.Sorting);
 		}
 
 		protected void SelectSortType()
@@ -929,7 +930,6 @@ namespace JaldeRa.OBMEVEX
 				{
 					if(k >= listView1.Items.Count)
 					{
-						i = i + 1;
 						break;
 					}
 					string s1 = listView1.Items[k].SubItems[0].Text.ToString();
@@ -972,8 +972,7 @@ namespace JaldeRa.OBMEVEX
 
 		protected void SortMusic()
 		{
-			Thread EnumMusicThread = new Thread( new ThreadStart(this.EnumMusic));
-			EnumMusicThread.Start();			
+			this.BeginInvoke(new ThreadStart(this.EnumMusic));
 		}
 
 		private void EnumMusic()
@@ -1040,8 +1039,7 @@ namespace JaldeRa.OBMEVEX
 
 		protected void SortMovie()
 		{
-			Thread EnumMovieThread = new Thread(new ThreadStart(this.EnumMovie));
-			EnumMovieThread.Start();			
+			this.BeginInvoke(new ThreadStart(this.EnumMovie));
 		}
 
 		private void EnumMovie()
@@ -1096,8 +1094,7 @@ namespace JaldeRa.OBMEVEX
 
 		protected void SortPic()
 		{
-			Thread EnumFilesThread = new Thread (new ThreadStart(this.EnumFiles));
-			EnumFilesThread.Start();
+			this.BeginInvoke(new ThreadStart(this.EnumFiles));
 			return;
 
 		}
@@ -1341,7 +1338,7 @@ namespace JaldeRa.OBMEVEX
 			sw.WriteLine();
 			int j = 0;
 			string pathFile;
-			foreach(ListViewItem lvi in listView1.Items)
+			foreach(ListViewItem lvi in new ArrayList(listView1.Items))
 			{
 				pathFile = lvi.SubItems[2].Text.ToString() + "\\" + lvi.SubItems[0].Text.ToString();
 				if(lvi.Checked == false)
@@ -1414,9 +1411,6 @@ namespace JaldeRa.OBMEVEX
 
 		private void btn_SelFolder_Click(object sender, System.EventArgs e)
 		{
-			// SelectSortType runs on this thread only if the pattern dialog returns OK.
-			Thread myThread = new Thread(new ThreadStart(this.SelectSortType));
-			
 			if(folderBrowserDialog1.ShowDialog()==DialogResult.OK)
 			{
 				combo_Dir.Items.Clear();
@@ -1449,7 +1443,9 @@ namespace JaldeRa.OBMEVEX
 				p.comboBox_FileType.Update();
 				if(p.ShowDialog() == DialogResult.OK)
 				{
-					myThread.Start();
+					// SelectSortType runs on the form's thread once this handler returns, only if
+					// the pattern dialog returns OK.
+					this.BeginInvoke(new ThreadStart(this.SelectSortType));
 				}
 				if(menuItemFLR.Checked)
 				{
@@ -1516,26 +1512,21 @@ namespace JaldeRa.OBMEVEX
 
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
-			Thread myThread;
 			// Ticks 0 to 3 alternate gold and default colours at the timer's 1000 ms interval.
 			// Tick 3 stops the timer and resets the counter, so each reminder lasts four seconds.
 			switch(iTimerCount)
 			{
 				case 0:
-					myThread = new Thread(new ThreadStart(this.GoldBKColor));
-					myThread.Start();
+					this.BeginInvoke(new ThreadStart(this.GoldBKColor));
 					break;
 				case 1:
-					myThread = new Thread(new ThreadStart(this.DefaultBKColor));
-					myThread.Start();
+					this.BeginInvoke(new ThreadStart(this.DefaultBKColor));
 					break;
 				case 2:
-					myThread = new Thread(new ThreadStart(this.GoldBKColor));
-					myThread.Start();
+					this.BeginInvoke(new ThreadStart(this.GoldBKColor));
 					break;
 				case 3:
-					myThread = new Thread(new ThreadStart(this.DefaultBKColor));
-					myThread.Start();
+					this.BeginInvoke(new ThreadStart(this.DefaultBKColor));
 					timer1.Stop();
 					iTimerCount = 0;
 					break;
@@ -1602,6 +1593,7 @@ namespace JaldeRa.OBMEVEX
 
 				string strName = sr.ReadLine();
 				string strSn = sr.ReadLine();
+				sr.Close();
 				// The checks below read characters up to index 48, so a shorter second line is
 				// rejected before any indexing.
 				if(strSn.Length < 49)
@@ -1679,7 +1671,7 @@ namespace JaldeRa.OBMEVEX
 
 		private void ShowOnlyDuplicate()
 		{
-			foreach(ListViewItem lvi in listView1.Items)
+			foreach(ListViewItem lvi in new ArrayList(listView1.Items))
 			{
 				// Rows left uncoloured by a matching pass have no duplicate nearby and are dropped
 				// from the list.
@@ -1707,6 +1699,7 @@ namespace JaldeRa.OBMEVEX
 		private class ListViewItemComparer : IComparer
 		{
 			private int col;
+			private SortOrder order;
 
 			public ListViewItemComparer()
 			{
@@ -1716,11 +1709,21 @@ namespace JaldeRa.OBMEVEX
 			{
 				col = column;
 			}
+			public ListViewItemComparer(int column, SortOrder order)
+			{
+				col = column;
+				this.order = order;
+			}
 			public int Compare(object x, object y)
 			{
 				// The comparison is a plain string comparison, so numeric columns sort as text,
-				// not by value.
-				return String.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
+				// not by value. Descending order reverses it.
+				int returnVal = String.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
+				if(order == SortOrder.Descending)
+				{
+					returnVal *= -1;
+				}
+				return returnVal;
 			}
 		}
 	}
