@@ -65,7 +65,7 @@ namespace JaldeRa.OBMEVEX
 			this.MinimizeBox = false;
 			this.Name = "About";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "About CloneSweeper 2005";
 			this.ResumeLayout(false);
 

@@ -99,7 +99,7 @@ namespace JaldeRa.OBMEVEX
 			this.MinimizeBox = false;
 			this.Name = "EnterSerial";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Enter Serial Number";
 			this.ResumeLayout(false);
 

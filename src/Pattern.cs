@@ -82,7 +82,7 @@ namespace JaldeRa.OBMEVEX
 			this.MinimizeBox = false;
 			this.Name = "Pattern";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Pattern";
 			this.ResumeLayout(false);
 
