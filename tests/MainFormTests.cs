@@ -47,7 +47,7 @@ namespace JaldeRa.OBMEVEX.Tests
 			Assert.AreEqual("1", ReadUnicode("Configuration/FlashLightRemind.txt").Trim());
 		}
 
-		private void EnterSerial(string name, string serial)
+		private void SaveSerial(string name, string serial)
 		{
 			Click(form, "menuItemSN");
 			EnterSerial es = (EnterSerial)Application.OpenForms["EnterSerial"];
@@ -61,11 +61,11 @@ namespace JaldeRa.OBMEVEX.Tests
 		public void SerialIsSavedForChkRegAndARejectedOneKeepsImagesLocked()
 		{
 			Start();
-			EnterSerial("Ann", "123");
+			SaveSerial("Ann", "123");
 			Assert.AreEqual(new string[] { "Ann", "123" }, File.ReadAllLines(Path.Combine(dir, "Configuration/CloneSweeper.bin"), Encoding.Unicode));
 			// The next start reads the file; saving again must still work.
 			Start();
-			EnterSerial("Ann", new string('0', 49));
+			SaveSerial("Ann", new string('0', 49));
 			Assert.AreEqual(new string('0', 49), File.ReadAllLines(Path.Combine(dir, "Configuration/CloneSweeper.bin"), Encoding.Unicode)[1]);
 			Start();
 			Assert.IsFalse((bool)Get(form, "R"));
