@@ -91,12 +91,11 @@ namespace JaldeRa.OBMEVEX.Tests
 		/// <summary>
 		/// Starts the main form as Main does, but without a message loop of its own.
 		/// </summary>
-		protected CloneSweeperMainForm Start()
+		protected void Start()
 		{
 			form = new CloneSweeperMainForm();
 			form.Show();
 			Pump();
-			return form;
 		}
 
 		/// <summary>

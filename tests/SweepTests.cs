@@ -37,9 +37,9 @@ namespace JaldeRa.OBMEVEX.Tests
 			return ReadUnicode(Directory.GetFiles(Path.Combine(dir, "Log"))[0]);
 		}
 
-		private string ListBoxTop()
+		private string ListBoxLine(int index)
 		{
-			return ((ListBox)Get(form, "listBox1")).Items[0].ToString();
+			return ((ListBox)Get(form, "listBox1")).Items[index].ToString();
 		}
 
 		[Test]
@@ -59,7 +59,7 @@ namespace JaldeRa.OBMEVEX.Tests
 			Assert.AreEqual("a.txt 3 False; b.txt 4 False; ", Rows());
 			Assert.AreEqual(expectedLog, Log());
 			Assert.AreEqual("congratulation: Done!\n3 duplicate files have been sweeped.", dialogs[dialogs.Count - 1]);
-			Assert.AreEqual("Done! 3 duplicate files have been sweeped.", ListBoxTop());
+			Assert.AreEqual("Done! 3 duplicate files have been sweeped.", ListBoxLine(0));
 		}
 
 		[Test]
@@ -71,9 +71,9 @@ namespace JaldeRa.OBMEVEX.Tests
 			File.Delete(path);
 			Click(form, "menuItemDSI");
 			Assert.AreEqual(expectedLog.Replace("*" + path, "?" + path), Log());
-			Assert.AreEqual("Failed to move " + path + " to Recycle Bin.", ((ListBox)Get(form, "listBox1")).Items[1]);
+			Assert.AreEqual("Failed to move " + path + " to Recycle Bin.", ListBoxLine(1));
 			Assert.AreEqual("a.txt 3 False; b.txt 4 False; b.txt 4 True; ", Rows());
-			Assert.AreEqual("Done! 3 duplicate files have been sweeped.", ListBoxTop());
+			Assert.AreEqual("Done! 3 duplicate files have been sweeped.", ListBoxLine(0));
 		}
 
 		[Test]
