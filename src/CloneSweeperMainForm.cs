@@ -526,9 +526,9 @@ namespace JaldeRa.OBMEVEX
 				listView1.Sort();
 
 				AfterFill = true;
-				// ListFolder also counts the root folder, so one is subtracted. A root with two
-				// sub-folders counts 3 and is shown as 2.
-				subFolderCount--;
+				// ListFolder also counts each chosen folder, so those are subtracted. A root with two
+				// sub-folders counts 3 and is shown as 2. Without sub-folders nothing is counted.
+				subFolderCount -= checkBox_SubFolder.Checked ? combo_Dir.Items.Count : 0;
 				statusBar1.Panels[0].Text = "Done! All Files Count: " + allCount;
 				statusBar1.Panels[0].Text += " with " + subFolderCount + " Sub-Folders.";
 			}
@@ -613,7 +613,7 @@ namespace JaldeRa.OBMEVEX
 					fe.Extension.ToUpper().ToString() != ".MPG" &&
 					fe.Extension.ToUpper().ToString() != ".MPEG" &&
 					fe.Extension.ToUpper().ToString() != ".SWF" &&
-					fe.Extension.ToUpper().ToString() != ".WMA" &&
+					fe.Extension.ToUpper().ToString() != ".WMV" &&
 					fe.Extension.ToUpper().ToString() != ".MOV" &&
 					fe.Extension.ToUpper().ToString() != ".VOB" &&
 					fe.Extension.ToUpper().ToString() != ".DAV" &&
@@ -671,7 +671,16 @@ namespace JaldeRa.OBMEVEX
 				{
 					foreach (DirectoryInfo sd in d.GetDirectories())
 					{
-						ListFolder(sd);
+						try
+						{
+							ListFolder(sd);
+						}
+						catch (UnauthorizedAccessException)
+						{
+							// A sub-folder the user cannot read is left out and the scan goes on. Its
+							// GetFiles fails inside ListFiles, so the update ListFiles began ends here.
+							listView1.EndUpdate();
+						}
 					}
 				}
 			}
@@ -876,7 +885,6 @@ namespace JaldeRa.OBMEVEX
 				{
 					if(k >= listView1.Items.Count)
 					{
-						i = i + 1;
 						break;
 					}
 					string s1 = listView1.Items[k].SubItems[0].Text.ToString();
@@ -1114,6 +1122,7 @@ namespace JaldeRa.OBMEVEX
 				// Images also carry their pixel size in the key. For example, ".jpg", 20480 and
 				// 640x480 give ".jpg20480{Width=640, Height=480}".
 				string s = fe1.Extension.ToString() + fe1.Length.ToString() + i1.Size.ToString();
+				i1.Dispose();
 				for(int k = j+1; k < j+8; k++)
 				{
 					if(k >= listView1.Items.Count)
@@ -1125,6 +1134,7 @@ namespace JaldeRa.OBMEVEX
 					FileInfo fe2 = new FileInfo(FilePath2);
 					Image i2 = new Bitmap(FilePath2);
 					string s1 = fe2.Extension.ToString() + fe2.Length.ToString() + i2.Size.ToString();
+					i2.Dispose();
 					// Two images count as clones only when extension, byte length and pixel size
 					// all agree.
 					if(s.CompareTo(s1) == 0)
@@ -1208,6 +1218,11 @@ namespace JaldeRa.OBMEVEX
 
 				Bitmap bmp = new Bitmap(lvi.SubItems[2].Text.ToString() + "\\" + lvi.SubItems[0].Text.ToString());
 
+				// The previous preview is released, so its file is not left open.
+				if(pictureBox1.Image != null)
+				{
+					pictureBox1.Image.Dispose();
+				}
 				pictureBox1.Image = bmp;
 				pictureBox1.Left = e.X+50;
 				pictureBox1.Top = e.Y;
@@ -1316,8 +1331,8 @@ namespace JaldeRa.OBMEVEX
 			string path = Directory.GetCurrentDirectory();
 			string path2 = path + "\\Log\\Log" + strTime + ".txt";
 			// The log goes into the Log folder that Form1_Load creates under the current
-			// directory.
-			FileStream fs = new FileStream(path2, FileMode.OpenOrCreate, FileAccess.Write);
+			// directory. A second sweep within the same stamp is added after the first log.
+			FileStream fs = new FileStream(path2, FileMode.Append, FileAccess.Write);
 			StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.Unicode);
 			sw.WriteLine("CloneSweeper 2005");
 			sw.WriteLine("Support: support@duplicate-finder.example");
