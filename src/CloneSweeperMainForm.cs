@@ -677,9 +677,7 @@ namespace JaldeRa.OBMEVEX
 						}
 						catch (UnauthorizedAccessException)
 						{
-							// A sub-folder the user cannot read is left out and the scan goes on. Its
-							// GetFiles fails inside ListFiles, so the update ListFiles began ends here.
-							listView1.EndUpdate();
+							// A sub-folder the user cannot read is left out and the scan goes on.
 						}
 					}
 				}
@@ -689,28 +687,36 @@ namespace JaldeRa.OBMEVEX
 		private void ListFiles(DirectoryInfo d)
 		{
 			listView1.BeginUpdate();
-			if(null != d)
+			try
 			{
-				foreach(FileInfo f in d.GetFiles())
+				if(null != d)
 				{
-					// Column layout used throughout: 0 file name, 1 length in bytes, 2 directory,
-					// 3 last write time.
-					string[] itemString = new string[4];
-					itemString[0] = f.Name;
-					itemString[1] = f.Length.ToString();
-					itemString[2] = f.DirectoryName;
-					itemString[3] = f.LastWriteTime.ToString();
+					foreach(FileInfo f in d.GetFiles())
+					{
+						// Column layout used throughout: 0 file name, 1 length in bytes, 2 directory,
+						// 3 last write time.
+						string[] itemString = new string[4];
+						itemString[0] = f.Name;
+						itemString[1] = f.Length.ToString();
+						itemString[2] = f.DirectoryName;
+						itemString[3] = f.LastWriteTime.ToString();
 
-					ListViewItem lvi = new ListViewItem(itemString);
-					// Items are inserted at the top. Their order is set later by the sort, not by
-					// scan order.
-					listView1.Items.Insert(0, lvi);
+						ListViewItem lvi = new ListViewItem(itemString);
+						// Items are inserted at the top. Their order is set later by the sort, not by
+						// scan order.
+						listView1.Items.Insert(0, lvi);
 
-					statusBar1.Panels[0].Text = "Load... " + f.DirectoryName + f.Name;
-					allCount++;
+						statusBar1.Panels[0].Text = "Load... " + f.DirectoryName + f.Name;
+						allCount++;
+					}
 				}
 			}
-			listView1.EndUpdate();
+			finally
+			{
+				// A folder that cannot be read throws from GetFiles. The update still ends, so the
+				// list keeps painting.
+				listView1.EndUpdate();
+			}
 		}
 
 		private void Form1_Load(object sender, System.EventArgs e)
