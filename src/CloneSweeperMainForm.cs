@@ -1197,7 +1197,7 @@ namespace JaldeRa.OBMEVEX
 			// The usage tip appears only after a list has been filled.
 			if(AfterFill)
 			{
-				AboRemind.AddNotifyBox((Icon).Handle, (this).Text, "CloneSweeper Clew: ", "To select a item by click the checkbox before it. To run or show a item by double-click it. Right click this list to show a context for quick operations.");
+				AboRemind.AddNotifyBox(this.Icon.Handle, this.Text, "CloneSweeper Clew: ", "To select a item by click the checkbox before it. To run or show a item by double-click it. Right click this list to show a context for quick operations.");
 				NotifyAdded = true;
 			}
 		}
@@ -1504,7 +1504,7 @@ namespace JaldeRa.OBMEVEX
 					// Every selected folder goes on its own line of the balloon text.
 					s = s + combo_Dir.Items[i].ToString() + "\n";
 				}
-				AboRemind.AddNotifyBox((Icon).Handle, this.Text, "Currect Directories: ", s);
+				AboRemind.AddNotifyBox(this.Icon.Handle, this.Text, "Currect Directories: ", s);
 				NotifyAdded = true;
 			}
 		}
