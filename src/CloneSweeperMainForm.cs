@@ -721,7 +721,6 @@ namespace JaldeRa.OBMEVEX
 
 		private void Form1_Load(object sender, System.EventArgs e)
 		{
-			new ToolTip();
 			string path = Directory.GetCurrentDirectory();
 			// The Log and Configuration folders are made relative to the current directory. The
 			// log, settings and registration files are all looked up there.
@@ -897,9 +896,6 @@ namespace JaldeRa.OBMEVEX
 					if(s.CompareTo(s1) == 0)
 					{
 						string FilePath2 = listView1.Items[k].SubItems[2].Text.ToString() + "\\" + listView1.Items[k].SubItems[0].Text.ToString();
-
-						FileInfo fe1 = new FileInfo(FilePath1);
-						FileInfo fe2 = new FileInfo(FilePath2);
 
 						listBox1.Items.Insert(0, "Clone file found: "+ FilePath2);
 						// Only the later item of a pair is checked for sweeping. The first item of
@@ -1109,8 +1105,6 @@ namespace JaldeRa.OBMEVEX
 		protected void SortPic()
 		{
 			this.BeginInvoke(new ThreadStart(this.EnumFiles));
-			return;
-
 		}
 
 		private void EnumFiles()
@@ -1180,7 +1174,7 @@ namespace JaldeRa.OBMEVEX
 				// state as the first click set it.
 				lvi.Checked= !lvi.Checked;
 
-				Process p = Process.Start(lvi.SubItems[2].Text.ToString() + "\\" + lvi.SubItems[0].Text.ToString());
+				Process.Start(lvi.SubItems[2].Text.ToString() + "\\" + lvi.SubItems[0].Text.ToString());
 			}
 		}
 
