@@ -926,7 +926,7 @@ namespace JaldeRa.OBMEVEX
 			ShowOnlyDuplicate();
 		}
 
-		protected void SortByNameAndLength(bool bb)
+		protected void SortByNameAndLength(bool bShowOnlyDuplicate)
 		{
 			listBox1.BeginUpdate();
 			for(int i = 0; i < listView1.Items.Count; i++)
@@ -974,7 +974,7 @@ namespace JaldeRa.OBMEVEX
 				}
 			}
 			listBox1.EndUpdate();
-			if(bb)
+			if(bShowOnlyDuplicate)
 			{
 				ShowOnlyDuplicate();
 			}
