@@ -1104,10 +1104,10 @@ namespace JaldeRa.OBMEVEX
 
 		protected void SortPic()
 		{
-			this.BeginInvoke(new ThreadStart(this.EnumFiles));
+			this.BeginInvoke(new ThreadStart(this.EnumPic));
 		}
 
-		private void EnumFiles()
+		private void EnumPic()
 		{
 			listBox1.BeginUpdate();
 			for(int i = 0; i < listView1.Items.Count; i++)
